@@ -375,7 +375,7 @@ namespace Common.Misc
 			return new Font(f.FontFamily, size, f.Style);
 		}
 
-		public static string ProperSpace(string text)
+		public static string ProperSpace(this string text)
 		{
 			if (text == null || text.Length == 0)
 				return text;
