@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace MyWorldTime.Options
+{
+    /// <summary>
+    /// The times of the clock window, in order. The visible ones stand side by side, each a column
+    /// of its name, date and time on its own gradient.
+    /// </summary>
+    public class TimeSettingsList
+    {
+        private const int Padding = 6;
+
+        public List<TimeSettings> _timeList = new List<TimeSettings>();
+
+        public List<TimeSettings> TimeList
+        {
+            get { return _timeList; }
+            set { _timeList = value; }
+        }
+
+        /// <summary>
+        /// Appends a new entry with the default settings and returns it.
+        /// </summary>
+        public TimeSettings Add()
+        {
+            TimeSettings ts = new TimeSettings();
+            _timeList.Add(ts);
+            return ts;
+        }
+
+        /// <summary>
+        /// Gives an empty list, as on a first run, one entry of local time.
+        /// </summary>
+        public void AddDefault()
+        {
+            if (_timeList.Count == 0)
+            {
+                Add().Name = "Local Time";
+            }
+        }
+
+        public Size GetRequiredSize(Graphics g)
+        {
+            Size size = new Size();
+            foreach (List<Line> column in GetColumns())
+            {
+                Size columnSize = GetColumnSize(g, column);
+                size.Width += columnSize.Width;
+                size.Height = Math.Max(size.Height, columnSize.Height);
+            }
+            return size;
+        }
+
+        /// <summary>
+        /// Paints the visible entries from the top left of rect, over the required size only.
+        /// </summary>
+        public void Draw(Graphics g, Rectangle rect)
+        {
+            int height = GetRequiredSize(g).Height;
+            int x = rect.Left;
+            foreach (List<Line> column in GetColumns())
+            {
+                TimeSettings ts = column[0].Settings;
+                Rectangle bounds = new Rectangle(x, rect.Top, GetColumnSize(g, column).Width, height);
+                using (LinearGradientBrush back = new LinearGradientBrush(bounds, ts.BackColorFirst, ts.BackColorSecond, (LinearGradientMode)ts.BackColorGradient))
+                {
+                    g.FillRectangle(back, bounds);
+                }
+
+                float y = rect.Top + Padding / 2;
+                foreach (Line line in column)
+                {
+                    if (line.Text == null)
+                    {
+                        continue;
+                    }
+                    SizeF textSize = g.MeasureString(line.Text, line.Font);
+                    using (SolidBrush brush = new SolidBrush(line.Color))
+                    {
+                        g.DrawString(line.Text, line.Font, brush, x + (bounds.Width - textSize.Width) / 2, y);
+                    }
+                    y += textSize.Height;
+                }
+                x += bounds.Width;
+            }
+        }
+
+        /// <summary>
+        /// The visible entries as text, one a line, for the tooltip of the hidden window.
+        /// </summary>
+        public string GetShortText()
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (List<Line> column in GetColumns())
+            {
+                if (sb.Length > 0)
+                {
+                    sb.Append("\n");
+                }
+                foreach (Line line in column)
+                {
+                    if (line.Text != null)
+                    {
+                        sb.Append(line.Text).Append("  ");
+                    }
+                }
+            }
+            return sb.ToString().Replace("  \n", "\n").TrimEnd();
+        }
+
+        private class Line
+        {
+            public TimeSettings Settings;
+            public string Text;
+            public Font Font;
+            public Color Color;
+
+            public Line(TimeSettings settings, string text, Font font, Color color)
+            {
+                Settings = settings;
+                Text = text;
+                Font = font;
+                Color = color;
+            }
+        }
+
+        /// <summary>
+        /// The lines of each visible entry: name, date and time, the text null where not shown.
+        /// The date is compared with the first visible entry's: "Show date on first only" leaves
+        /// out a date that is the same, "Hide day of week if same as first" its day of week.
+        /// </summary>
+        private List<List<Line>> GetColumns()
+        {
+            List<List<Line>> columns = new List<List<Line>>();
+            TimeSettings first = null;
+            foreach (TimeSettings ts in _timeList)
+            {
+                if (!ts.Visible)
+                {
+                    continue;
+                }
+                if (first == null)
+                {
+                    first = ts;
+                }
+                DateTime now = ts.Now;
+                bool sameDate = ts != first && now.Date == first.Now.Date;
+
+                string date = null;
+                if (ts.ShowDate && !(ts.ShowDateFirstOnly && sameDate))
+                {
+                    string format = ts.DateFormat;
+                    if (ts.HideDayIfSame && sameDate)
+                    {
+                        format = Regex.Replace(format, "d{3,}", "").Trim();
+                    }
+                    date = format.Length == 0 ? null : now.ToString(format);
+                }
+
+                List<Line> column = new List<Line>();
+                column.Add(new Line(ts, ts.ShowName ? ts.Name : null, ts.NameFont, ts.NameColor));
+                column.Add(new Line(ts, date, ts.DateFont, ts.DateColor));
+                column.Add(new Line(ts, ts.ShowTime ? now.ToString(ts.TimeFormat) : null, ts.TimeFont, ts.TimeColor));
+                columns.Add(column);
+            }
+            return columns;
+        }
+
+        private static Size GetColumnSize(Graphics g, List<Line> column)
+        {
+            SizeF size = new SizeF(0, Padding);
+            foreach (Line line in column)
+            {
+                if (line.Text != null)
+                {
+                    SizeF textSize = g.MeasureString(line.Text, line.Font);
+                    size.Width = Math.Max(size.Width, textSize.Width);
+                    size.Height += textSize.Height;
+                }
+            }
+            return new Size((int)Math.Ceiling(size.Width) + 2 * Padding, (int)Math.Ceiling(size.Height));
+        }
+    }
+}
