@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
+using Common.Misc;
 using Microsoft.Win32;
 using MyWorldTime.Options;
 
@@ -57,7 +58,16 @@ namespace MyWorldTime.Tests
         /// </summary>
         public static void FirstRun()
         {
-            Registry.CurrentUser.DeleteSubKeyTree(@"Software\" + Application.ProductName, false);
+            Registry.CurrentUser.DeleteSubKeyTree(Reg.SubKey("Settings"), false);
+            Registry.CurrentUser.DeleteSubKeyTree(Reg.SubKey("MainForm"), false);
+            Restart();
+        }
+
+        /// <summary>
+        /// Fresh settings in memory, as when the program starts again.
+        /// </summary>
+        public static void Restart()
+        {
             typeof(Settings).GetField("s_this", Any).SetValue(null, null);
         }
 
@@ -70,7 +80,7 @@ namespace MyWorldTime.Tests
         }
 
         /// <summary>
-        /// Runs act and closes each message box it shows, waiting for at least count of them;
+        /// Runs act and closes each message box or other modal dialog it shows, waiting for at least count of them;
         /// gives back their captions and texts.
         /// </summary>
         public static List<string[]> Dialogs(Action act, int count)
@@ -90,12 +100,13 @@ namespace MyWorldTime.Tests
                     {
                         continue;
                     }
-                    foreach (Form box in forms.Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible && f.Tag == null))
+                    foreach (Form box in forms.Where(f => f.Modal && f.Visible && f.Tag == null))
                     {
                         box.Tag = "answered";
                         lock (seen)
                         {
-                            seen.Add(new[] { box.Text, Get<string>(box, "msgbox_text") });
+                            FieldInfo text = box.GetType().GetField("msgbox_text", Any);
+                            seen.Add(new[] { box.Text, text == null ? null : (string)text.GetValue(box) });
                         }
                         box.BeginInvoke(new MethodInvoker(box.Close));
                     }
