@@ -143,11 +143,13 @@ namespace MyWorldTime.Tests
                 Ui.Set(form, "_isMouseOn", false);
                 visual.HideAfterSeconds = 1;
                 visual.ShowUpEvery = 1;
-                Ui.Get<ToolStripMenuItem>(form, "mnuAutoHide").PerformClick();
-                Assert.True(visual.AutoHide);
-                Ui.Pump(1600);
-                Assert.True(form.HideMe);
-                Ui.WaitForMinuteStart();
+                Ui.AtNextMinute(() =>
+                {
+                    Ui.Get<ToolStripMenuItem>(form, "mnuAutoHide").PerformClick();
+                    Assert.True(visual.AutoHide);
+                    Ui.Pump(1600);
+                    Assert.True(form.HideMe);
+                });
                 Ui.Pump(600);
                 Assert.Equal(0, form.Top);
             }
@@ -169,11 +171,10 @@ namespace MyWorldTime.Tests
 
             string played = Ui.Stderr(() =>
             {
-                using (MainForm form = Ui.ShowMainForm())
-                {
-                    Ui.WaitForMinuteStart();
-                    Ui.Pump(1500);
-                }
+                MainForm form = null;
+                Ui.AtNextMinute(() => form = Ui.ShowMainForm());
+                Ui.Pump(1500);
+                form.Dispose();
             });
             DateTime now = DateTime.Now;
             Assert.Equal(2, Regex.Matches(played, "PlaySound: " + Regex.Escape(wave) + ", 300 ms, sync").Count);

@@ -219,11 +219,16 @@ namespace MyWorldTime.Tests
         }
 
         /// <summary>
-        /// Waits until the clock's second is at most one, where the timer's once-a-minute work
-        /// happens.
+        /// Waits out the first seconds of a minute, where the clock's timer does its once-a-minute
+        /// work, then runs start and waits for the next minute to begin.
         /// </summary>
-        public static void WaitForMinuteStart()
+        public static void AtNextMinute(Action start)
         {
+            while (DateTime.Now.Second <= 2)
+            {
+                Pump(200);
+            }
+            start();
             while (DateTime.Now.Second > 1)
             {
                 Pump(200);
