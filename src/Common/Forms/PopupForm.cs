@@ -40,6 +40,7 @@ namespace Common.Forms
             ClientSize = new Size(Math.Max(titleSize.Width, textSize.Width) + 2 * Gap,
                                   titleSize.Height + textSize.Height + 3 * Gap);
          }
+         Text       = title;
          Location = control.PointToScreen(new Point(0, control.Height));
          Show(control.FindForm());
       }

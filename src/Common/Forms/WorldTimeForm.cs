@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -36,6 +37,8 @@ namespace Common.Forms
          this.cmbFrom.Location = new Point(231, 12);
          this.cmbFrom.Size = new Size(250, 21);
          this.cmbFrom.DropDownStyle = ComboBoxStyle.DropDownList;
+         this.cmbFrom.FormattingEnabled = true;
+         this.cmbFrom.Format += new ListControlConvertEventHandler(this.FormatZone);
          this.cmbFrom.SelectedIndexChanged += new EventHandler(this.ShowConverted);
          this.lblTo.Location = new Point(12, 45);
          this.lblTo.Size = new Size(60, 20);
@@ -45,6 +48,8 @@ namespace Common.Forms
          this.cmbTo.Location = new Point(231, 42);
          this.cmbTo.Size = new Size(250, 21);
          this.cmbTo.DropDownStyle = ComboBoxStyle.DropDownList;
+         this.cmbTo.FormattingEnabled = true;
+         this.cmbTo.Format += new ListControlConvertEventHandler(this.FormatZone);
          this.cmbTo.SelectedIndexChanged += new EventHandler(this.ShowConverted);
 
          this.Controls.AddRange(new Control[] { this.lblFrom, this.dtpTime, this.cmbFrom, this.lblTo, this.lblResult, this.cmbTo });
@@ -53,15 +58,24 @@ namespace Common.Forms
          this.StartPosition = FormStartPosition.CenterScreen;
          this.Text = "World Time Conversion";
 
+         // Local time and UTC lead the list, from one to the other, as some systems list neither.
+         List<TimeZoneInfo> zones = new List<TimeZoneInfo> { TimeZoneInfo.Local, TimeZoneInfo.Utc };
          foreach ( TimeZoneInfo zone in TimeZoneInfo.GetSystemTimeZones() )
          {
-            this.cmbFrom.Items.Add(zone);
-            this.cmbTo.Items.Add(zone);
-            if ( zone.Id == TimeZoneInfo.Local.Id )
-               this.cmbFrom.SelectedItem = zone;
-            if ( zone.Id == TimeZoneInfo.Utc.Id )
-               this.cmbTo.SelectedItem = zone;
+            if ( !zones.Exists(z => z.Id == zone.Id) )
+               zones.Add(zone);
          }
+         this.cmbFrom.Items.AddRange(zones.ToArray());
+         this.cmbTo.Items.AddRange(zones.ToArray());
+         this.cmbFrom.SelectedIndex = 0;
+         this.cmbTo.SelectedIndex = 1;
+      }
+
+      private void FormatZone( object sender, ListControlConvertEventArgs e )
+      {
+         // Zones are shown as the Options dialog lists them.
+         TimeZoneInfo zone = (TimeZoneInfo)e.ListItem;
+         e.Value = zone.DisplayName + " - " + zone.Id;
       }
 
       private void ShowConverted( object sender, EventArgs e )
