@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Text;
 using System.Text.RegularExpressions;
 
 namespace MyWorldTime.Options
@@ -61,19 +60,23 @@ namespace MyWorldTime.Options
         /// </summary>
         public void Draw(Graphics g, Rectangle rect)
         {
-            int height = GetRequiredSize(g).Height;
+            List<List<Line>> columns = GetColumns();
+            List<Size> sizes = columns.ConvertAll(column => GetColumnSize(g, column));
+            int height = 0;
+            sizes.ForEach(size => height = Math.Max(height, size.Height));
+
             int x = rect.Left;
-            foreach (List<Line> column in GetColumns())
+            for (int i = 0; i < columns.Count; i++)
             {
-                TimeSettings ts = column[0].Settings;
-                Rectangle bounds = new Rectangle(x, rect.Top, GetColumnSize(g, column).Width, height);
+                TimeSettings ts = columns[i][0].Settings;
+                Rectangle bounds = new Rectangle(x, rect.Top, sizes[i].Width, height);
                 using (LinearGradientBrush back = new LinearGradientBrush(bounds, ts.BackColorFirst, ts.BackColorSecond, (LinearGradientMode)ts.BackColorGradient))
                 {
                     g.FillRectangle(back, bounds);
                 }
 
                 float y = rect.Top + Padding / 2;
-                foreach (Line line in column)
+                foreach (Line line in columns[i])
                 {
                     if (line.Text == null)
                     {
@@ -95,22 +98,12 @@ namespace MyWorldTime.Options
         /// </summary>
         public string GetShortText()
         {
-            StringBuilder sb = new StringBuilder();
+            List<string> lines = new List<string>();
             foreach (List<Line> column in GetColumns())
             {
-                if (sb.Length > 0)
-                {
-                    sb.Append("\n");
-                }
-                foreach (Line line in column)
-                {
-                    if (line.Text != null)
-                    {
-                        sb.Append(line.Text).Append("  ");
-                    }
-                }
+                lines.Add(string.Join("  ", column.FindAll(line => line.Text != null).ConvertAll(line => line.Text)));
             }
-            return sb.ToString().Replace("  \n", "\n").TrimEnd();
+            return string.Join("\n", lines);
         }
 
         private class Line
