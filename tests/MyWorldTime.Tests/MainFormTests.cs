@@ -55,6 +55,31 @@ namespace MyWorldTime.Tests
         }
 
         [Fact]
+        public void DatesLikeTheFirstAreLeftOutOrLoseTheirDayOfWeekAsSet()
+        {
+            Ui.FirstRun();
+            TimeList.AddDefault();
+            TimeSettings left = TimeList.Add();
+            left.Name = "Left";
+            left.ShowDateFirstOnly = true;
+            TimeSettings noDay = TimeList.Add();
+            noDay.Name = "NoDay";
+            noDay.HideDayIfSame = true;
+            TimeSettings tomorrow = TimeList.Add();
+            tomorrow.Name = "Tomorrow";
+            tomorrow.TimeZoneAdjust = 24 * 60;
+            tomorrow.ShowDateFirstOnly = tomorrow.HideDayIfSame = true;
+
+            DateTime today = TimeList.TimeList[0].Now;
+            string[] lines = TimeList.GetShortText().Split('\n');
+            Assert.StartsWith("Local Time  " + today.ToString("MMM d ddd") + "  ", lines[0]);
+            Assert.DoesNotContain(today.ToString("MMM d"), lines[1]);
+            Assert.StartsWith("NoDay  " + today.ToString("MMM d") + "  ", lines[2]);
+            Assert.DoesNotContain(today.ToString("ddd"), lines[2]);
+            Assert.StartsWith("Tomorrow  " + today.AddDays(1).ToString("MMM d ddd") + "  ", lines[3]);
+        }
+
+        [Fact]
         public void ExitClosesTheWindowAndItsSettingsAndPlaceComeBackOnTheNextStart()
         {
             Ui.FirstRun();
