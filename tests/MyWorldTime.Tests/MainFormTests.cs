@@ -175,7 +175,11 @@ namespace MyWorldTime.Tests
                     Ui.Pump(1600);
                     Assert.True(form.HideMe);
                 });
-                Ui.Pump(600);
+                for (int i = 0; i < 30 && form.HideMe; i++)
+                {
+                    Ui.Pump(100);
+                }
+                Assert.False(form.HideMe);
                 Assert.Equal(0, form.Top);
             }
         }
