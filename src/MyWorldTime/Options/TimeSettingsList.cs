@@ -46,7 +46,7 @@ namespace MyWorldTime.Options
         public Size GetRequiredSize(Graphics g)
         {
             Size size = new Size();
-            foreach (List<Line> column in GetColumns())
+            foreach (Column column in GetColumns())
             {
                 Size columnSize = GetColumnSize(g, column);
                 size.Width += columnSize.Width;
@@ -60,7 +60,7 @@ namespace MyWorldTime.Options
         /// </summary>
         public void Draw(Graphics g, Rectangle rect)
         {
-            List<List<Line>> columns = GetColumns();
+            List<Column> columns = GetColumns();
             List<Size> sizes = columns.ConvertAll(column => GetColumnSize(g, column));
             int height = 0;
             sizes.ForEach(size => height = Math.Max(height, size.Height));
@@ -68,7 +68,7 @@ namespace MyWorldTime.Options
             int x = rect.Left;
             for (int i = 0; i < columns.Count; i++)
             {
-                TimeSettings ts = columns[i][0].Settings;
+                TimeSettings ts = columns[i].Settings;
                 Rectangle bounds = new Rectangle(x, rect.Top, sizes[i].Width, height);
                 using (LinearGradientBrush back = new LinearGradientBrush(bounds, ts.BackColorFirst, ts.BackColorSecond, (LinearGradientMode)ts.BackColorGradient))
                 {
@@ -99,7 +99,7 @@ namespace MyWorldTime.Options
         public string GetShortText()
         {
             List<string> lines = new List<string>();
-            foreach (List<Line> column in GetColumns())
+            foreach (Column column in GetColumns())
             {
                 lines.Add(string.Join("  ", column.FindAll(line => line.Text != null).ConvertAll(line => line.Text)));
             }
@@ -108,14 +108,12 @@ namespace MyWorldTime.Options
 
         private class Line
         {
-            public TimeSettings Settings;
             public string Text;
             public Font Font;
             public Color Color;
 
-            public Line(TimeSettings settings, string text, Font font, Color color)
+            public Line(string text, Font font, Color color)
             {
-                Settings = settings;
                 Text = text;
                 Font = font;
                 Color = color;
@@ -123,26 +121,36 @@ namespace MyWorldTime.Options
         }
 
         /// <summary>
+        /// The lines of one visible entry, and the entry.
+        /// </summary>
+        private class Column : List<Line>
+        {
+            public TimeSettings Settings;
+        }
+
+        /// <summary>
         /// The lines of each visible entry: name, date and time, the text null where not shown.
         /// The date is compared with the first visible entry's: "Show date on first only" leaves
         /// out a date that is the same, "Hide day of week if same as first" its day of week.
         /// </summary>
-        private List<List<Line>> GetColumns()
+        private List<Column> GetColumns()
         {
-            List<List<Line>> columns = new List<List<Line>>();
+            List<Column> columns = new List<Column>();
             TimeSettings first = null;
+            DateTime firstDate = DateTime.MinValue;
             foreach (TimeSettings ts in _timeList)
             {
                 if (!ts.Visible)
                 {
                     continue;
                 }
+                DateTime now = ts.Now;
                 if (first == null)
                 {
                     first = ts;
+                    firstDate = now.Date;
                 }
-                DateTime now = ts.Now;
-                bool sameDate = ts != first && now.Date == first.Now.Date;
+                bool sameDate = ts != first && now.Date == firstDate;
 
                 string date = null;
                 if (ts.ShowDate && !(ts.ShowDateFirstOnly && sameDate))
@@ -155,16 +163,17 @@ namespace MyWorldTime.Options
                     date = format.Length == 0 ? null : now.ToString(format);
                 }
 
-                List<Line> column = new List<Line>();
-                column.Add(new Line(ts, ts.ShowName ? ts.Name : null, ts.NameFont, ts.NameColor));
-                column.Add(new Line(ts, date, ts.DateFont, ts.DateColor));
-                column.Add(new Line(ts, ts.ShowTime ? now.ToString(ts.TimeFormat) : null, ts.TimeFont, ts.TimeColor));
+                Column column = new Column();
+                column.Settings = ts;
+                column.Add(new Line(ts.ShowName ? ts.Name : null, ts.NameFont, ts.NameColor));
+                column.Add(new Line(date, ts.DateFont, ts.DateColor));
+                column.Add(new Line(ts.ShowTime ? now.ToString(ts.TimeFormat) : null, ts.TimeFont, ts.TimeColor));
                 columns.Add(column);
             }
             return columns;
         }
 
-        private static Size GetColumnSize(Graphics g, List<Line> column)
+        private static Size GetColumnSize(Graphics g, Column column)
         {
             SizeF size = new SizeF(0, Padding);
             foreach (Line line in column)
