@@ -48,7 +48,7 @@ namespace MyWorldTime
                 XmlReaderSettings settings = new XmlReaderSettings();
                 settings.DtdProcessing = DtdProcessing.Ignore;
                 settings.XmlResolver = null;
-                using (XmlReader reader = XmlReader.Create("http://updates.example/mwt/app_version.xml", settings))
+                using (XmlReader reader = XmlReader.Create("https://updates.example/mwt/app_version.xml", settings))
                 {
                     document.Load(reader);
                 }

@@ -2,7 +2,10 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 using Common.Forms;
 using Xunit;
@@ -154,8 +157,13 @@ namespace MyWorldTime.Tests
         public void AboutShowsNameAndVersionAndChecksForAnUpdate()
         {
             string file = Path.GetTempFileName();
-            TcpListener server = UpdateServer.Program.Start(0, file);
+            X509Certificate2 certificate = UpdateCertificate();
+            TcpListener server = UpdateServer.Program.Start(0, file, certificate);
             Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + ((System.Net.IPEndPoint)server.LocalEndpoint).Port);
+            // The update server's own certificate is trusted here, as a user trusts it by adding it
+            // to Mono's store.
+            ServicePointManager.ServerCertificateValidationCallback = (sender, cert, chain, errors) =>
+                errors == SslPolicyErrors.None || new X509Certificate2(cert).Thumbprint == certificate.Thumbprint;
             try
             {
                 using (AboutForm about = Open<AboutForm>("mnuAbout_Click"))
@@ -171,14 +179,14 @@ namespace MyWorldTime.Tests
                             File.WriteAllText(file, xml);
                         return Ui.Dialogs(() => Ui.Click(about, "btnCheckForUpdate_Click"), 1).Single();
                     };
-                    string[] shown = check("<app><version>1.2</version><rel_date>2011-02-01</rel_date><url>http://updates.example/mwt/mwt12.zip</url></app>");
+                    string[] shown = check("<app><version>1.2</version><rel_date>2011-02-01</rel_date><url>https://updates.example/mwt/mwt12.zip</url></app>");
                     Assert.Equal("Check for Update", shown[0]);
                     Assert.StartsWith("A new version 1.2 of this application is released on 2011-02-01.", shown[1]);
 
-                    shown = check("<app><version>1.0.0.0</version><rel_date>2010-10-30</rel_date><url>http://updates.example/mwt/mwt.zip</url></app>");
+                    shown = check("<app><version>1.0.0.0</version><rel_date>2010-10-30</rel_date><url>https://updates.example/mwt/mwt.zip</url></app>");
                     Assert.Equal("No update is available because your current application is up-to-date.", shown[1]);
 
-                    shown = check("<app><version>2</version><rel_date>2011-02-01</rel_date><url>http://updates.example/mwt/mwt2.zip</url></app>");
+                    shown = check("<app><version>2</version><rel_date>2011-02-01</rel_date><url>https://updates.example/mwt/mwt2.zip</url></app>");
                     Assert.Equal("Check for Update Error", shown[0]);
 
                     shown = check(null);
@@ -190,7 +198,32 @@ namespace MyWorldTime.Tests
             {
                 server.Stop();
                 Environment.SetEnvironmentVariable("http_proxy", null);
+                ServicePointManager.ServerCertificateValidationCallback = null;
             }
+        }
+
+        /// <summary>
+        /// The update server's certificate for updates.example, made once with openssl.
+        /// </summary>
+        static X509Certificate2 UpdateCertificate()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "mwt-update");
+            string pem = Path.Combine(dir, "updates.example.pem");
+            string pfx = Path.Combine(dir, "updates.example.pfx");
+            if (!File.Exists(pfx))
+            {
+                Directory.CreateDirectory(dir);
+                foreach (string command in new[]
+                {
+                    "openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=updates.example -addext subjectAltName=DNS:updates.example -keyout " + pem + ".key -out " + pem,
+                    "openssl pkcs12 -export -in " + pem + " -inkey " + pem + ".key -out " + pfx + " -passout pass: -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1",
+                })
+                {
+                    int space = command.IndexOf(' ');
+                    Process.Start(command.Substring(0, space), command.Substring(space + 1)).WaitForExit();
+                }
+            }
+            return new X509Certificate2(pfx, "");
         }
     }
 }
