@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using Common.Ctrl;
@@ -91,6 +92,70 @@ namespace MyWorldTime.Tests
             box.Color = Color.FromArgb(1, 2, 3);
             Assert.Equal(-1, box.SelectedIndex);
             Assert.Equal(Color.Black, box.Color);
+        }
+
+        [Fact]
+        public void ComboBoxesRaiseDropDownAndFitTheirListPastTheScrollBar()
+        {
+            using (Form owner = new Form())
+            {
+                XComboBox box = new XComboBox { Width = 20, MaxDropDownItems = 1 };
+                box.Items.AddRange(new object[] { "A rather long entry", "B" });
+                ColorComboBox colors = new ColorComboBox();
+                owner.Controls.AddRange(new Control[] { box, colors });
+                owner.Show();
+                int dropDowns = 0;
+                box.DropDown += (s, e) => dropDowns++;
+                colors.DropDown += (s, e) => dropDowns++;
+                Ui.Call(box, "OnDropDown", System.EventArgs.Empty);
+                Ui.Call(colors, "OnDropDown", System.EventArgs.Empty);
+                Assert.Equal(2, dropDowns);
+                using (Graphics g = box.CreateGraphics())
+                {
+                    int text = (int)g.MeasureString("A rather long entry", box.Font).Width;
+                    Assert.Equal(text + SystemInformation.VerticalScrollBarWidth, box.DropDownWidth);
+                }
+            }
+        }
+
+        [Fact]
+        public void ListViewSortsByEachItemsOwnTextAndRefusesOtherDrags()
+        {
+            using (Form owner = new Form())
+            {
+                XListView list = new XListView { Dock = DockStyle.Fill };
+                list.Columns.Add("Name", 100);
+                string[] names = { "d", "b", "e", "a", "c" };
+                for (int i = 0; i < names.Length; i++)
+                {
+                    list.Items.Add(names[i]).Tag = i;
+                }
+                owner.Controls.Add(list);
+                owner.Show();
+                Ui.Pump(100);
+
+                list.SortColumn(0);
+                Assert.Equal("a b c d e", string.Join(" ", list.Items.Cast<ListViewItem>().Select(i => i.Text)));
+                list.SortColumn(0);
+                Assert.Equal("e d c b a", string.Join(" ", list.Items.Cast<ListViewItem>().Select(i => i.Text)));
+
+                // Text dragged in from another program over a row can't be dropped.
+                Point row = list.PointToScreen(list.Items[1].Bounds.Location + new Size(5, 2));
+                DragEventArgs drag = new DragEventArgs(new DataObject(DataFormats.Text, "text"), 0, row.X, row.Y, DragDropEffects.All, DragDropEffects.Move);
+                Ui.Call(list, "OnDragOver", drag);
+                Assert.Equal(DragDropEffects.None, drag.Effect);
+            }
+        }
+
+        [Fact]
+        public void UtilReadsWholeNumbersOnlyAndKeepsOtherFontStyles()
+        {
+            Assert.True(Util.IsNumber(" -12.5 "));
+            Assert.False(Util.IsNumber("12abc"));
+
+            Font font = new Font(FontFamily.GenericSansSerif, 9, FontStyle.Italic | FontStyle.Underline);
+            Assert.Equal(FontStyle.Bold | FontStyle.Italic | FontStyle.Underline, Util.SetFontBold(font, true).Style);
+            Assert.Equal(FontStyle.Underline, Util.SetFontItalic(font, false).Style);
         }
 
         [Fact]

@@ -70,6 +70,7 @@ namespace Common.Ctrl
          if ( _fittedWidth == 0 )
             _fittedWidth = GetFittedWidth();
          DropDownWidth = _fittedWidth;
+         base.OnDropDown(e);
       }
       protected int GetFittedWidth()
       {
@@ -98,6 +99,7 @@ namespace Common.Ctrl
                itemWidth = (comboItem as XComboItem).GetRequiredWidth(g, this.Font);
             else
                itemWidth = (int)g.MeasureString(comboItem.ToString(), this.Font).ToSize().Width;
+            itemWidth += scrollBarWidth;
 
             if ( itemWidth > fittedWidth )
                fittedWidth = itemWidth;
@@ -105,6 +107,7 @@ namespace Common.Ctrl
             if ( --maxItems <= 0 )
                break;
          }
+         g.Dispose();
          return fittedWidth;
       }
    }

@@ -53,6 +53,7 @@ namespace Common.Ctrl
          if ( _fittedWidth == 0 )
             _fittedWidth = GetFittedWidth(50);
          DropDownWidth = _fittedWidth;
+         base.OnDropDown(e);
       }
       protected int GetFittedWidth()
       {
@@ -75,7 +76,7 @@ namespace Common.Ctrl
          // Every item must be an ImageComboBoxItem; any other item type makes this cast throw.
          foreach ( ImageComboBoxItem comboItem in Items )
          {
-            itemWidth = comboItem.GetRequiredWidth(g, this.Font);
+            itemWidth = comboItem.GetRequiredWidth(g, this.Font) + scrollBarWidth;
 
             if ( itemWidth > fittedWidth )
                fittedWidth = itemWidth;
@@ -83,6 +84,7 @@ namespace Common.Ctrl
             if ( --maxItems <= 0 )
                break;
          }
+         g.Dispose();
          return fittedWidth;
       }
    }

@@ -112,6 +112,7 @@ namespace Common.Ctrl
          _dragItem       = (ListViewItem)e.Item;
          _dragItemBounds = _dragItem.Bounds;
          _dropItem       = null;
+         _dragCursor     = null;
          DoDragDrop(_dragItem, DragDropEffects.Move | DragDropEffects.Copy);
       }
       protected override void OnDragEnter( DragEventArgs e )
@@ -156,10 +157,23 @@ namespace Common.Ctrl
       }
       protected override void OnDragLeave( EventArgs e  )
       {
+         if ( _highlightDropItem && _dropItem != null )
+         {
+            _dropItem.BackColor = BackColor;
+            _dropItem.ForeColor = ForeColor;
+            _dropItem = null;
+         }
          Refresh();
       }
       protected override void OnDragOver( DragEventArgs e )
       {
+         // Only an item dragged from this list can be dropped; anything else from another
+         // program is refused, as in OnDragEnter.
+         if ( _dragItem == null || !e.Data.GetDataPresent(typeof(ListViewItem)) )
+         {
+            e.Effect = DragDropEffects.None;
+            return;
+         }
          Point pt = PointToClient(new Point(e.X, e.Y));
 
          // Near the bottom edge the list scrolls down one line (WM_VSCROLL, SB_LINEDOWN); near the
@@ -248,9 +262,9 @@ namespace Common.Ctrl
       #region Custom Drag Cursor
       private Cursor CreateDragCursor( DragDropEffects effect )
       {
-         // The cursor is rebuilt only when the effect changes; feedback fires on every mouse move
-         // during a drag.
-         if ( _lastEffect == effect )
+         // The cursor is rebuilt only when the effect changes or a new drag starts; feedback fires
+         // on every mouse move during a drag.
+         if ( _lastEffect == effect && _dragCursor != null )
             return _dragCursor;
 
          // Calculate the width and height of the cursor.
@@ -327,7 +341,9 @@ namespace Common.Ctrl
          int iconTop  = _mouseDownPoint.Y - _dragItemBounds.Top;
 
          // Draw the drop icon and make the background transparent when converting to cursor.
-         g.DrawIcon(LoadIcon(effect), iconLeft, iconTop);
+         using ( Icon icon = LoadIcon(effect) )
+            g.DrawIcon(icon, iconLeft, iconTop);
+         g.Dispose();
          // MakeTransparent with no colour uses the bitmap's lower-left pixel as the transparent
          // colour.
          bm.MakeTransparent();
@@ -338,8 +354,8 @@ namespace Common.Ctrl
 
       private int GetTextWidth( string text )
       {
-         Graphics g = CreateGraphics();
-         return (int)g.MeasureString(text, this.Font).Width;
+         using ( Graphics g = CreateGraphics() )
+            return (int)g.MeasureString(text, this.Font).Width;
       }
       #endregion
 
@@ -371,6 +387,7 @@ namespace Common.Ctrl
          {
             g.DrawLine( p, x, y, Right, y );
          }
+         g.Dispose();
       }
       #endregion
 
@@ -426,10 +443,9 @@ namespace Common.Ctrl
       /// <param name="item">The Item to be moved up.</param>
       public void MoveItemUp( ListViewItem item )
       {
-         if ( IsFirstItem(item) )
-            return; // Is already first Item.
-         // Passing true puts the item before its predecessor; a null item is not first, so this
-         // reaches item.Index and throws.
+         if ( item == null || IsFirstItem(item) )
+            return; // No Item, or is already first Item.
+         // Passing true puts the item before its predecessor.
          MoveItem( item, Items[item.Index-1], true );
       }
       /// <summary>
@@ -445,8 +461,8 @@ namespace Common.Ctrl
       /// <param name="item">The Item to be moved down.</param>
       public void MoveItemDown( ListViewItem item )
       {
-        if ( IsLastItem(item) )
-            return; // Is already at last Item.
+        if ( item == null || IsLastItem(item) )
+            return; // No Item, or is already at last Item.
 
         // Passing false puts the item after its successor.
         MoveItem(item, Items[item.Index+1], false);
@@ -659,6 +675,7 @@ namespace Common.Ctrl
          int width2 = (int)graphics.MeasureString(Columns[col].Text + "M", this.Font).Width;
          if ( width2 > item )
             item = width2;
+         graphics.Dispose();
 
          return item;
       }
@@ -744,11 +761,9 @@ namespace Common.Ctrl
             if ( _listView.View != System.Windows.Forms.View.Details )
                return CaseInsensitiveComparer.Default.Compare(lxItem1.Text, lxItem2.Text);
 
-            // Items are looked up by row through their Tag, so every item must carry its row index
-            // as an int in Tag before sorting in Details view; a missing or non-int Tag throws
-            // here.
-            object item1 = _listView.GetItemData((int)lxItem1.Tag, SortColumnIndex);
-            object item2 = _listView.GetItemData((int)lxItem2.Tag, SortColumnIndex);
+            // Each item's own text in the sort column is compared, wherever the item now sits.
+            object item1 = lxItem1.SubItems[SortColumnIndex].Text;
+            object item2 = lxItem2.SubItems[SortColumnIndex].Text;
 
             switch ( _sortColumnDataType )
             {

@@ -230,7 +230,8 @@ namespace Common.Misc
 			try
 			{
 				Color c = Color.FromName(text);
-				return c;
+				if (c.IsKnownColor)
+					return c;
 			}
 			catch {}
 			return defValue;
@@ -291,7 +292,7 @@ namespace Common.Misc
 
 		public static bool IsNumber(string text)
 		{
-			Match m = Regex.Match(text, @"\s*(?<number>-?\d*\.?\d*)\s*");
+			Match m = Regex.Match(text, @"^\s*(?<number>-?\d*\.?\d*)\s*$");
 			return (m.Success && m.Groups[1].Value.Length > 0);
 		}
 
@@ -334,21 +335,21 @@ namespace Common.Misc
 		{
 			if (f.Bold == bold)
 				return f;
-			return new Font(f.FontFamily, f.SizeInPoints, bold ? FontStyle.Bold : FontStyle.Regular);
+			return new Font(f.FontFamily, f.SizeInPoints, bold ? f.Style | FontStyle.Bold : f.Style & ~FontStyle.Bold);
 		}
 
 		public static Font SetFontItalic(Font f, bool italic)
 		{
 			if (f.Italic == italic)
 				return f;
-			return new Font(f.FontFamily, f.SizeInPoints, italic ? FontStyle.Italic : FontStyle.Regular);
+			return new Font(f.FontFamily, f.SizeInPoints, italic ? f.Style | FontStyle.Italic : f.Style & ~FontStyle.Italic);
 		}
 
 		public static Font SetFontUnderline(Font f, bool underline)
 		{
 			if (f.Underline == underline)
 				return f;
-			return new Font(f.FontFamily, f.SizeInPoints, underline ? FontStyle.Underline : FontStyle.Regular);
+			return new Font(f.FontFamily, f.SizeInPoints, underline ? f.Style | FontStyle.Underline : f.Style & ~FontStyle.Underline);
 		}
 
 		public static Font SetFontSize(Font f, string size)
@@ -424,7 +425,7 @@ namespace Common.Misc
 		{
 			if (fileName == null)
 			{
-				fileName = Path.GetTempFileName() + ".txt";
+				fileName = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".txt");
 			}
 			Util.SaveToFile(fileName, text);
 			return Util.StartProcess(fileName);
@@ -438,7 +439,7 @@ namespace Common.Misc
 		{
 			if (fileName == null)
 			{
-				fileName = Path.GetTempFileName() + ".htm";
+				fileName = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".htm");
 			}
 			Util.SaveToFile(fileName, html);
 			return Util.StartProcess(fileName);
@@ -555,6 +556,10 @@ namespace Common.Misc
                         }
                     }
                 }
+                else
+                {
+                    retry = false;
+                }
             } while (retry);
 
             return initialFile;
@@ -621,6 +626,10 @@ namespace Common.Misc
                             retry = false;
                         }
                     }
+                }
+                else
+                {
+                    retry = false;
                 }
             } while (retry);
 
@@ -1041,13 +1050,13 @@ namespace Common.Misc
 				case Keys.RButton: virtualKey = 0x02; break;
 				case Keys.Back: virtualKey = 0x08; break;
 				case Keys.Tab: virtualKey = 0x09; break;
-				case Keys.F2: virtualKey = 0x110+0x03; break;
-				case Keys.F3: virtualKey = 0x110+0x04; break;
-				case Keys.F4: virtualKey = 0x110+0x05; break;
-				case Keys.F5: virtualKey = 0x110+0x06; break;
-				case Keys.F6: virtualKey = 0x110+0x07; break;
-				case Keys.F7: virtualKey = 0x110+0x08; break;
-				default: break;
+				case Keys.F2: virtualKey = 0x71; break;
+				case Keys.F3: virtualKey = 0x72; break;
+				case Keys.F4: virtualKey = 0x73; break;
+				case Keys.F5: virtualKey = 0x74; break;
+				case Keys.F6: virtualKey = 0x75; break;
+				case Keys.F7: virtualKey = 0x76; break;
+				default: virtualKey = (int)key; break;
 			}
 			return ((GetAsyncKeyState(virtualKey) & 0x8000) != 0);
 		}
@@ -1389,6 +1398,8 @@ namespace Common.Misc
                 SmtpClient smtpClient = new SmtpClient(mailServer);
                 smtpClient.Credentials = myCredentials;
                 smtpClient.Send(message);
+                smtpClient.Dispose();
+                message.Dispose();
             }
             catch (System.Exception ex)
             {
