@@ -214,8 +214,8 @@ namespace MyWorldTime
             if (now.Minute == 0 && now.Second <= 2)
             {
                 TimeSpan ts = now - _lastPlayTime;
-                // PlaySound stamps _lastPlayTime, and the 10-second gap stops later ticks in the
-                // same window from starting it again.
+                // Playing or speaking stamps _lastPlayTime, and the 10-second gap stops later ticks
+                // in the same window from starting it again.
                 if (ts.TotalSeconds > 10)
                 {
                     if (Settings.Instance.Audible.SpeakTimeHour)
@@ -237,6 +237,7 @@ namespace MyWorldTime
                     }
                     else if (Settings.Instance.Audible.SpeakTimeHour)
                     {
+                        _lastPlayTime = DateTime.Now;
                         _sound.Speech(speakText);
                     }
                 }
@@ -256,6 +257,7 @@ namespace MyWorldTime
                     }
                     else if (Settings.Instance.Audible.SpeakTimeMinute)
                     {
+                        _lastPlayTime = DateTime.Now;
                         _sound.Speech(speakText);
                     }
                 }
@@ -390,7 +392,8 @@ namespace MyWorldTime
 
         private void mnuAlwaysOnTop_Click(object sender, System.EventArgs e)
         {
-            TopMost = !TopMost;
+            Settings.Instance.Visual.AlwaysOnTop = !TopMost;
+            TopMost = Settings.Instance.Visual.AlwaysOnTop;
         }
 
         private void mnuAutoHide_Click(object sender, System.EventArgs e)

@@ -161,6 +161,8 @@ namespace MyWorldTime.Tests
                 bool topMost = form.TopMost;
                 Ui.Get<ToolStripMenuItem>(form, "mnuAlwaysOnTop").PerformClick();
                 Assert.Equal(!topMost, form.TopMost);
+                form.ApplySettings();
+                Assert.Equal(!topMost, form.TopMost);
 
                 // Auto hide: hidden after the set seconds, shown again at the set minutes.
                 Cursor.Position = new Point(form.Left + form.Width + 50, 300);
@@ -209,14 +211,15 @@ namespace MyWorldTime.Tests
             Assert.Equal(2, Regex.Matches(played, "PlaySound: " + Regex.Escape(wave) + ", 300 ms, sync").Count);
             Assert.Equal(now.Minute == 0 ? "Time now is " + now.Hour + " o'clock" : "Time now is " + now.Hour + " " + now.Minute, spoken());
 
-            // The set click stops a sound while it plays.
+            // The set click stops a sound while it plays, and the speech after it.
             string longWave = Ui.Wave(5000);
             audible.StopPlayingIndex = 0;
+            spoken = Ui.Speech();
             played = Ui.Stderr(() =>
             {
                 using (MainForm form = Ui.ShowMainForm())
                 {
-                    Ui.Call(form, "PlaySound", longWave, 3, null);
+                    Ui.Call(form, "PlaySound", longWave, 1, "Too late");
                     Ui.Pump(300);
                     Assert.True(Ui.Get<Sound>(form, "_sound").IsPlaying);
                     Ui.Call(form, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
@@ -226,6 +229,16 @@ namespace MyWorldTime.Tests
             });
             Assert.Single(Regex.Matches(played, "PlaySound: " + Regex.Escape(longWave)));
             Assert.Contains("PlaySound: stop", played);
+            Assert.Null(spoken());
+
+            // Speech alone is spoken once a chime, braces and all.
+            audible.PlaySoundHour = audible.PlaySoundMinute = false;
+            audible.SpeakHourText = audible.SpeakMinuteText = "{[hour]}";
+            spoken = Ui.Speech();
+            Ui.AtNextMinute(() => Ui.ShowMainForm());
+            Ui.Pump(3000);
+            Application.OpenForms.OfType<MainForm>().Single().Dispose();
+            Assert.Equal("{" + DateTime.Now.Hour + "}", spoken());
         }
 
         [Fact]

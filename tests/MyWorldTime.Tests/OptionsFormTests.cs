@@ -68,9 +68,11 @@ namespace MyWorldTime.Tests
                 Ui.Pump(600);
                 Assert.True(main.Width > width);
 
-                // Deleting the selected time leaves the other.
+                // Deleting the selected time leaves the other, and nothing selected to move.
                 options = ShowOptions(main);
                 Ui.Click(options, "btnDelTime_Click");
+                Ui.Click(options, "btnTimeUp_Click");
+                Ui.Click(options, "btnTimeDown_Click");
                 Ui.Click(options, "btnOK_Click");
                 Assert.Equal("Local Time", Assert.Single(Settings.Instance.TimeList.TimeList).Name);
             }
@@ -151,6 +153,7 @@ namespace MyWorldTime.Tests
             {
                 OptionsForm options = ShowOptions(main);
                 string wave = Ui.Wave(200);
+                Assert.False(Control<Button>(options, "btnSoundHourTest").Enabled);
                 Control<TextBox>(options, "txtSoundHour").Text = wave;
                 Assert.True(Control<Button>(options, "btnSoundHourTest").Enabled);
                 string played = Ui.Stderr(() => Ui.Click(options, "btnSoundHourTest_Click"));
@@ -159,6 +162,10 @@ namespace MyWorldTime.Tests
                 Func<string> spoken = Ui.Speech();
                 Ui.Click(options, "btnTestSpeakHour_Click");
                 Assert.Equal("Time now is " + DateTime.Now.Hour + " o'clock", spoken());
+                spoken = Ui.Speech();
+                Control<TextBox>(options, "txtSpeakHour").Text = "{[hour]}";
+                Ui.Click(options, "btnTestSpeakHour_Click");
+                Assert.Equal("{" + DateTime.Now.Hour + "}", spoken());
 
                 // Browse opens a file dialog; cancelled, it keeps the file named.
                 var shown = Ui.Dialogs(() => Ui.Click(options, "btnSoundHourBrowse_Click"), 1);

@@ -191,8 +191,8 @@ namespace MyWorldTime.Tests
         }
 
         /// <summary>
-        /// Puts an espeak-ng first on PATH that writes what it is given to speak to the file
-        /// returned, and gives back a function that waits for that text.
+        /// Puts an espeak-ng first on PATH that adds what it is given to speak to a file, a line
+        /// each time, and gives back a function that waits for that file and reads it.
         /// </summary>
         public static Func<string> Speech()
         {
@@ -200,7 +200,7 @@ namespace MyWorldTime.Tests
             string spoken = Path.Combine(dir, "spoken.txt");
             Directory.CreateDirectory(dir);
             File.Delete(spoken);
-            File.WriteAllText(Path.Combine(dir, "espeak-ng"), "#!/bin/sh\ncat > " + spoken + ".part && mv " + spoken + ".part " + spoken + "\n");
+            File.WriteAllText(Path.Combine(dir, "espeak-ng"), "#!/bin/sh\n{ cat; echo; } >> " + spoken + "\n");
             Process.Start("chmod", "+x " + Path.Combine(dir, "espeak-ng")).WaitForExit();
             string path = Environment.GetEnvironmentVariable("PATH");
             if (!path.StartsWith(dir))
@@ -214,7 +214,7 @@ namespace MyWorldTime.Tests
                 {
                     Pump(50);
                 }
-                return File.Exists(spoken) ? File.ReadAllText(spoken) : null;
+                return File.Exists(spoken) ? File.ReadAllText(spoken).TrimEnd('\n') : null;
             };
         }
 

@@ -56,7 +56,6 @@ namespace Common.Misc
         /// </summary>
         public void PlaySync()
         {
-            _cancel = false;
             _isPlaying = true;
             // A zero or negative count plays nothing but still speaks the message.
             for (int i=0; i<_playTimes; i++)
@@ -71,7 +70,7 @@ namespace Common.Misc
                 PlaySound(m_fileName, IntPtr.Zero, (int)Flags.SND_SYNC | (int)Flags.SND_FILENAME);
             }
             // Speech starts only after every repeat has played, and is skipped when cancelled.
-            if (_msgToSpeak != null)
+            if (_msgToSpeak != null && !_cancel)
                 Speech(_msgToSpeak);
 
             _isPlaying = false;
@@ -85,6 +84,8 @@ namespace Common.Misc
         public void Play(int times)
         {
             _playTimes = times;
+            // Cleared before the thread starts, so a Stop right after this call is not lost.
+            _cancel = false;
             // Each call starts a new thread sharing the same fields, so overlapping calls share
             // one cancel flag and one file name.
             Thread t = new Thread(new ThreadStart(PlaySync));

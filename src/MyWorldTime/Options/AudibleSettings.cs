@@ -101,19 +101,19 @@ namespace MyWorldTime.Options
         }
 
         /// <summary>
-        /// The hour text as a format: [hour] becomes {0}.
+        /// The hour text as a format: braces are doubled and [hour] becomes {0}.
         /// </summary>
         public string GetSpeakHourText()
         {
-            return _speakHourText.Replace("[hour]", "{0}");
+            return _speakHourText.Replace("{", "{{").Replace("}", "}}").Replace("[hour]", "{0}");
         }
 
         /// <summary>
-        /// The minute text as a format: [hour] becomes {0} and [minute] {1}.
+        /// The minute text as a format: braces are doubled, [hour] becomes {0} and [minute] {1}.
         /// </summary>
         public string GetSpeakMinuteText()
         {
-            return _speakMinuteText.Replace("[hour]", "{0}").Replace("[minute]", "{1}");
+            return _speakMinuteText.Replace("{", "{{").Replace("}", "}}").Replace("[hour]", "{0}").Replace("[minute]", "{1}");
         }
     }
 }

@@ -1248,6 +1248,7 @@ namespace MyWorldTime.Options
             this.txtSoundMinute.Name = "txtSoundMinute";
             this.txtSoundMinute.Size = new System.Drawing.Size(163, 21);
             this.txtSoundMinute.TabIndex = 5;
+            this.txtSoundMinute.TextChanged += new System.EventHandler(this.txtSoundMinute_TextChanged);
             // 
             // txtPlayMinuteTimes
             // 
@@ -1285,6 +1286,7 @@ namespace MyWorldTime.Options
             // 
             this.btnSoundMinuteTest.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnSoundMinuteTest.Location = new System.Drawing.Point(444, 56);
+            this.btnSoundMinuteTest.Enabled = false;
             this.btnSoundMinuteTest.Name = "btnSoundMinuteTest";
             this.btnSoundMinuteTest.Size = new System.Drawing.Size(41, 21);
             this.btnSoundMinuteTest.TabIndex = 7;
@@ -1381,6 +1383,7 @@ namespace MyWorldTime.Options
             this.txtSoundHour.Name = "txtSoundHour";
             this.txtSoundHour.Size = new System.Drawing.Size(163, 21);
             this.txtSoundHour.TabIndex = 2;
+            this.txtSoundHour.TextChanged += new System.EventHandler(this.txtSoundHour_TextChanged);
             // 
             // btnSoundHourBrowse
             // 
@@ -1397,6 +1400,7 @@ namespace MyWorldTime.Options
             // 
             this.btnSoundHourTest.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnSoundHourTest.Location = new System.Drawing.Point(444, 24);
+            this.btnSoundHourTest.Enabled = false;
             this.btnSoundHourTest.Name = "btnSoundHourTest";
             this.btnSoundHourTest.Size = new System.Drawing.Size(41, 21);
             this.btnSoundHourTest.TabIndex = 4;
@@ -2088,10 +2092,10 @@ namespace MyWorldTime.Options
 
         private void btnTestSpeakHour_Click(object sender, EventArgs e)
         {
-            // [hour] becomes a format item, so any brace typed by the user makes String.Format
-            // throw FormatException. The hour is 0 to 23; "Time now is [hour] o'clock" at 14:30
+            // [hour] becomes a format item; braces typed by the user are doubled first so they
+            // are spoken as typed. The hour is 0 to 23; "Time now is [hour] o'clock" at 14:30
             // speaks "Time now is 14 o'clock".
-            string ss = txtSpeakHour.Text.Replace("[hour]", "{0}");
+            string ss = txtSpeakHour.Text.Replace("{", "{{").Replace("}", "}}").Replace("[hour]", "{0}");
             ss = String.Format(ss, DateTime.Now.Hour);
             Common.Misc.Sound sound = new Common.Misc.Sound();
             sound.Speech(ss);
@@ -2100,7 +2104,7 @@ namespace MyWorldTime.Options
         private void btnTestSpeakMinute_Click(object sender, EventArgs e)
         {
             // The minute is not zero-padded, so "[hour] [minute]" at 9:05 gives "9 5".
-            string ss = txtSpeakMinute.Text.Replace("[hour]", "{0}").Replace("[minute]", "{1}");
+            string ss = txtSpeakMinute.Text.Replace("{", "{{").Replace("}", "}}").Replace("[hour]", "{0}").Replace("[minute]", "{1}");
             ss = String.Format(ss, DateTime.Now.Hour, DateTime.Now.Minute);
             Common.Misc.Sound sound = new Common.Misc.Sound();
             sound.Speech(ss);
