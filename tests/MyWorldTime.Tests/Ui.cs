@@ -210,7 +210,8 @@ namespace MyWorldTime.Tests
             return () =>
             {
                 Stopwatch sw = Stopwatch.StartNew();
-                while (!File.Exists(spoken) && sw.ElapsedMilliseconds < 5000)
+                // Each text is whole once the line ending after it is written.
+                while (!(File.Exists(spoken) && File.ReadAllText(spoken).EndsWith("\n")) && sw.ElapsedMilliseconds < 5000)
                 {
                     Pump(50);
                 }
