@@ -23,8 +23,6 @@ namespace Common.Ctrl
 
       [ DllImport("user32.dll", CharSet=CharSet.Auto) ]
       private static extern int SendMessage( IntPtr hWnd, int msg, int wParam, int lParam );
-      private event DragEventHandler _afterItemDrop;
-      private event EventHandler _itemDoubleClick;
 
       private ListViewItem _mouseDownItem;
       private Point       _mouseDownPoint;
@@ -37,20 +35,8 @@ namespace Common.Ctrl
       private DragDropEffects _lastEffect;
       private Cursor         _dragCursor;
 
-      public event DragEventHandler AfterItemDrop 
-      {
-	       [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-         add { _afterItemDrop += value; }
-         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-         remove { _afterItemDrop -= value; }
-      }
-      public event EventHandler ItemDoubleClick
-      {
-	       [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-         add { _itemDoubleClick += value; }
-         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-         remove { _itemDoubleClick -= value; }
-      }
+      public event DragEventHandler AfterItemDrop;
+      public event EventHandler ItemDoubleClick;
 
       public XListView()
       {
@@ -79,8 +65,8 @@ namespace Common.Ctrl
       #region AfterItemDrop
       public virtual void OnAfterItemDrop( DragEventArgs e )
       {
-         if ( _afterItemDrop != null )
-            _afterItemDrop( this, e );
+         if ( AfterItemDrop != null )
+            AfterItemDrop( this, e );
       }
       #endregion
 
@@ -104,8 +90,8 @@ namespace Common.Ctrl
       }
       protected virtual void OnItemDoubleClick( EventArgs e )
       {
-         if ( _itemDoubleClick != null )
-            _itemDoubleClick( this, e );
+         if ( ItemDoubleClick != null )
+            ItemDoubleClick( this, e );
       }
       protected override void OnItemDrag( ItemDragEventArgs e )
       {
@@ -663,21 +649,20 @@ namespace Common.Ctrl
          Graphics graphics = this.CreateGraphics();
          // The "00" padding on cells and the "M" on the header add margin so text is not clipped;
          // the result is never below the current width.
-         string   pd       = "00";
-         int item = Columns[col].Width;
+         string   padding  = "00";
+         int maxWidth = Columns[col].Width;
          for ( int i=0; i < Items.Count; i++)
          {
-            var xx = Items[i].SubItems[col].Text + pd;
-            int width = (int)graphics.MeasureString(xx    , this.Font).Width;
-            if ( width > item )
-               item = width;
+            int width = (int)graphics.MeasureString(Items[i].SubItems[col].Text + padding, this.Font).Width;
+            if ( width > maxWidth )
+               maxWidth = width;
          }
-         int width2 = (int)graphics.MeasureString(Columns[col].Text + "M", this.Font).Width;
-         if ( width2 > item )
-            item = width2;
+         int headerWidth = (int)graphics.MeasureString(Columns[col].Text + "M", this.Font).Width;
+         if ( headerWidth > maxWidth )
+            maxWidth = headerWidth;
          graphics.Dispose();
 
-         return item;
+         return maxWidth;
       }
       public void SetHeader( string header, int defWidth, HorizontalAlignment defAlign )
       {
@@ -693,7 +678,7 @@ namespace Common.Ctrl
             string   colName  = cdata[0];
             int      colWidth = defWidth;
             if ( cdata.Length >= 2 )
-               colWidth = (int) Util.ToInt(cdata[1]);
+               colWidth = Util.ToInt(cdata[1]);
             HorizontalAlignment colAlign = defAlign;
             if ( cdata.Length >= 3 )
                colAlign = GetAlignmentByString(cdata[2]);
@@ -776,8 +761,8 @@ namespace Common.Ctrl
                case DataType.Currency:   // intentional fall-through
                {
                   // DBNull counts as zero; any other value must parse as a double or Parse throws.
-                  double itemValue1 = (double) ((item1 == DBNull.Value) ? 0.0F : double.Parse(item1.ToString()));
-                  double itemValue2 = (double) ((item2 == DBNull.Value) ? 0.0F : double.Parse(item2.ToString()));
+                  double itemValue1 = (item1 == DBNull.Value) ? 0.0F : double.Parse(item1.ToString());
+                  double itemValue2 = (item2 == DBNull.Value) ? 0.0F : double.Parse(item2.ToString());
 
                   return CompareNumbers(itemValue1, itemValue2);
                }
