@@ -318,7 +318,7 @@ namespace MyWorldTime
             Rectangle rect = this.ClientRectangle;
             // MousePosition is in screen coordinates and must be converted before testing against
             // ClientRectangle.
-            return rect.Contains(this.PointToClient(new Point(MousePosition.X, MousePosition.Y)));
+            return rect.Contains(this.PointToClient(MousePosition));
         }
 
         public bool AutoHide

@@ -98,7 +98,7 @@ namespace Common.Ctrl
             if ( comboItem is XComboItem )
                itemWidth = (comboItem as XComboItem).GetRequiredWidth(g, this.Font);
             else
-               itemWidth = (int)g.MeasureString(comboItem.ToString(), this.Font).ToSize().Width;
+               itemWidth = g.MeasureString(comboItem.ToString(), this.Font).ToSize().Width;
             itemWidth += scrollBarWidth;
 
             if ( itemWidth > fittedWidth )
@@ -124,10 +124,10 @@ namespace Common.Ctrl
       public XComboItem( string text ) : this(text, -1, null)
       {
       }
-      public XComboItem( string text, int imgeIndex, object tag )
+      public XComboItem( string text, int imageIndex, object tag )
       {
          _text       = text;
-         _imageIndex = imgeIndex;
+         _imageIndex = imageIndex;
          _tag        = tag;
       }
 

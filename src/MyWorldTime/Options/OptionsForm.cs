@@ -1839,10 +1839,10 @@ namespace MyWorldTime.Options
             chkShowFirstDateOnly.Checked = ts.ShowDateFirstOnly;
             txtDateFont.Font = ts.DateFont;
             txtDateColor.Color = ts.DateColor;
-            int dateFormatIndex = cmbDateFormat.FindStringExact(ts.DateFormat);
-            if (dateFormatIndex != -1)
+            int formatIndex = cmbDateFormat.FindStringExact(ts.DateFormat);
+            if (formatIndex != -1)
             {
-                cmbDateFormat.SelectedIndex = dateFormatIndex;
+                cmbDateFormat.SelectedIndex = formatIndex;
             }
             else
             {
@@ -1852,10 +1852,10 @@ namespace MyWorldTime.Options
             chkShowTime.Checked = ts.ShowTime;
             txtTimeFont.Font = ts.TimeFont;
             txtTimeColor.Color = ts.TimeColor;
-            dateFormatIndex = cmbTimeFormat.FindStringExact(ts.TimeFormat);
-            if (dateFormatIndex != -1)
+            formatIndex = cmbTimeFormat.FindStringExact(ts.TimeFormat);
+            if (formatIndex != -1)
             {
-                cmbTimeFormat.SelectedIndex = dateFormatIndex;
+                cmbTimeFormat.SelectedIndex = formatIndex;
             }
             else
             {
@@ -1863,7 +1863,7 @@ namespace MyWorldTime.Options
             }
 
             cmbBackColorFirst.Color = ts.BackColorFirst;
-            cmbBackColorSecond.Color = ts._backColorSecond;
+            cmbBackColorSecond.Color = ts.BackColorSecond;
             cmbGradientDirection.SelectedIndex = ts.BackColorGradient;
         }
 
@@ -2095,19 +2095,19 @@ namespace MyWorldTime.Options
             // [hour] becomes a format item; braces typed by the user are doubled first so they
             // are spoken as typed. The hour is 0 to 23; "Time now is [hour] o'clock" at 14:30
             // speaks "Time now is 14 o'clock".
-            string ss = txtSpeakHour.Text.Replace("{", "{{").Replace("}", "}}").Replace("[hour]", "{0}");
-            ss = String.Format(ss, DateTime.Now.Hour);
+            string speakText = txtSpeakHour.Text.Replace("{", "{{").Replace("}", "}}").Replace("[hour]", "{0}");
+            speakText = String.Format(speakText, DateTime.Now.Hour);
             Common.Misc.Sound sound = new Common.Misc.Sound();
-            sound.Speech(ss);
+            sound.Speech(speakText);
         }
 
         private void btnTestSpeakMinute_Click(object sender, EventArgs e)
         {
             // The minute is not zero-padded, so "[hour] [minute]" at 9:05 gives "9 5".
-            string ss = txtSpeakMinute.Text.Replace("{", "{{").Replace("}", "}}").Replace("[hour]", "{0}").Replace("[minute]", "{1}");
-            ss = String.Format(ss, DateTime.Now.Hour, DateTime.Now.Minute);
+            string speakText = txtSpeakMinute.Text.Replace("{", "{{").Replace("}", "}}").Replace("[hour]", "{0}").Replace("[minute]", "{1}");
+            speakText = String.Format(speakText, DateTime.Now.Hour, DateTime.Now.Minute);
             Common.Misc.Sound sound = new Common.Misc.Sound();
-            sound.Speech(ss);
+            sound.Speech(speakText);
         }
 
         private void chkStopPlaying_CheckedChanged(object sender, EventArgs e)
